@@ -52,6 +52,17 @@ public class PanelTitle : PanelBase
 				}
 			}
 			break;
+		default:
+			if (!GameManager.ACCESS_TERMS_GLOBAL)
+			{
+				PopupManager.ActivePopup<PopupAccessTermsGlobal>();
+				yield return new WaitForEndOfFrame();
+				while (PopupManager.IsActive<PopupAccessTermsGlobal>())
+				{
+					yield return null;
+				}
+			}
+			break;
 		}
 
 		PopupManager.ActivePopup<PopupCloseGame>();

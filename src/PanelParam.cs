@@ -1,0 +1,6 @@
+/// <summary>
+/// Parameter handed to a panel when it shows.
+/// </summary>
+public class PanelParam
+{
+}
