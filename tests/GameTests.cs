@@ -328,9 +328,9 @@ public class GameTests
 		Player.Back();
 		Assert.Null(Show("Popups/PopupOption"));
 
-		PopupManager.ActivePopup<PopupADReward>(new PopupADReward.Params(eAD_REWARD_TYPE.GOLD_50));
+		PopupManager.ActivePopup<PopupADReward>(new PopupADReward.Params(eAD_REWARD_TYPE.GEM_150));
 		Player.Back();
-		Assert.NotNull(Show("Popups/PopupADReward"));
+		Assert.Equal("\"+150\"", Show("Popups/PopupADReward/txtCount"));
 	}
 
 	[Fact]
