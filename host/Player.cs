@@ -62,7 +62,8 @@ public static class Player
 	{
 		var go = Find(path);
 		bool found = go != null;
-		if (found && (go.GetComponent<UIButton>() == null || go.GetComponent<UIButton>().isEnabled))
+		var button = found ? go.GetComponent<UIButton>() : null;
+		if (found && (button == null || button.isEnabled))
 		{
 			var toggle = go.GetComponent<UIToggle>();
 			if (toggle != null)

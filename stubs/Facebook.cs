@@ -10,11 +10,13 @@ namespace Facebook.Unity
 
 	public static class FB
 	{
-		public static bool IsInitialized { get; private set; }
+		static bool s_initialized = false;
+
+		public static bool IsInitialized { get { return s_initialized; } }
 
 		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
 		{
-			IsInitialized = true;
+			s_initialized = true;
 			onInitComplete();
 		}
 

@@ -17,7 +17,9 @@ namespace GooglePlayGames
 		static Dictionary<string, long> s_best = new Dictionary<string, long>();
 
 		public static bool DebugLogEnabled;
-		public static PlayGamesPlatform Instance { get; private set; }
+		static PlayGamesPlatform s_instance = null;
+
+		public static PlayGamesPlatform Instance { get { return s_instance; } }
 
 		LocalUser mUser = new LocalUser();
 
@@ -25,7 +27,7 @@ namespace GooglePlayGames
 
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
-			Instance = new PlayGamesPlatform();
+			s_instance = new PlayGamesPlatform();
 		}
 
 		public static void Activate()
@@ -35,7 +37,7 @@ namespace GooglePlayGames
 
 		public void SignOut()
 		{
-			mUser.authenticated = false;
+			mUser.mAuthenticated = false;
 			Debug.Log("SignOut");
 		}
 
@@ -68,11 +70,13 @@ namespace GooglePlayGames
 
 		class Score : IScore
 		{
-			public long value { get; private set; }
+			long mValue;
+
+			public long value { get { return mValue; } }
 
 			public Score(long value)
 			{
-				this.value = value;
+				mValue = value;
 			}
 		}
 	}

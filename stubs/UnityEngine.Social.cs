@@ -32,13 +32,15 @@ namespace UnityEngine.SocialPlatforms
 	{
 		public static bool refuse = false;
 
-		public bool authenticated { get; set; }
+		internal bool mAuthenticated = false;
+
+		public bool authenticated { get { return mAuthenticated; } }
 		public string userName { get { return authenticated ? "Player" : string.Empty; } }
 		public Texture2D image { get { return null; } }
 
 		public void Authenticate(Action<bool> callback)
 		{
-			authenticated = !refuse;
+			mAuthenticated = !refuse;
 			Debug.Log("Authenticate: " + authenticated);
 			callback(authenticated);
 		}

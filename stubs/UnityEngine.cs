@@ -73,16 +73,17 @@ namespace UnityEngine
 		internal List<Component> mComponents = new List<Component>();
 		internal bool mKeep = false;
 		bool mActive = true;
+		Transform mTransform;
 
 		public GameObject(string name)
 		{
 			this.name = name;
-			transform = new Transform();
-			transform.mGameObject = this;
+			mTransform = new Transform();
+			mTransform.mGameObject = this;
 			s_roots.Add(this);
 		}
 
-		public Transform transform { get; private set; }
+		public Transform transform { get { return mTransform; } }
 		public bool activeSelf { get { return mActive; } }
 
 		public bool activeInHierarchy
@@ -166,11 +167,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return mGameObject.transform; } }
-
-		public T GetComponent<T>() where T : class
-		{
-			return mGameObject.GetComponent<T>();
-		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
 		{
