@@ -143,7 +143,9 @@ public static class Player
 		if (scene == "Title")
 		{
 			Root(typeof(SDKManager)).SetActive(true);
-			Root(typeof(PanelTitle)).SetActive(true);
+			var title = Root(typeof(PanelTitle));
+			title.GetComponent<PanelTitle>().btnStart.gameObject.SetActive(false);
+			title.SetActive(true);
 			AddPopups();
 		}
 		else if (scene == GameManager.SCENE_GARRISON)

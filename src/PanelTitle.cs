@@ -65,7 +65,7 @@ public class PanelTitle : PanelBase
 			break;
 		}
 
-		PopupManager.ActivePopup<PopupCloseGame>();
+		btnStart.gameObject.SetActive(true);
 	}
 
 	protected override void OnShow(PanelParam param)

@@ -279,13 +279,14 @@ public class SDKManager : MonoBehaviour
 		private static void HandleNotificationOpened(OSNotificationOpenedResult result)
 		{
 			Dictionary<string, object> additionalData = result.notification.payload.additionalData;
-			if (additionalData != null)
+			object version;
+			if (additionalData != null && (!additionalData.TryGetValue("ver", out version) || (string)version == BuildManager.instance.GAME_VERSION))
 			{
 				foreach (KeyValuePair<string, object> item in additionalData)
 				{
-					if (item.Key == "ver" && (string)item.Value == BuildManager.instance.GAME_VERSION)
+					if (item.Key == "ver")
 					{
-						break;
+						continue;
 					}
 					PushGift pushGift = new PushGift();
 					pushGift.unique = giftUniqueIndex++;

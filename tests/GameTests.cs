@@ -54,7 +54,7 @@ public class GameTests
 	[Theory]
 	[InlineData("ko_KR.UTF-8", "PopupAccessTerms", "ACCESS_TERMS_KOR")]
 	[InlineData("en_US.UTF-8", "PopupAccessTermsGlobal", "ACCESS_TERMS_GLOBAL")]
-	public void TitleShowsTheLanguagesTermsAfterTwoSecondsThenCloseGame(string lang, string terms, string key)
+	public void TitleShowsTheLanguagesTermsAfterTwoSecondsThenTheStartButton(string lang, string terms, string key)
 	{
 		Environment.SetEnvironmentVariable("LANG", lang);
 		Player.Load("Title");
@@ -63,26 +63,29 @@ public class GameTests
 		Assert.Null(Show("Popups/" + terms));
 		Player.Wait(2);
 		Assert.NotNull(Show("Popups/" + terms));
-		Assert.Null(Show("Popups/PopupCloseGame"));
+		Assert.Null(Show("PanelTitle/btnStart"));
 		Player.Find("Popups/" + terms).GetComponent<PopupBase>().Hide();
 		Player.Wait(0);
-		Assert.NotNull(Show("Popups/PopupCloseGame"));
+		Assert.NotNull(Show("PanelTitle/btnStart"));
 
 		PlayerPrefs.SetInt(key, 1);
 		Player.Load("Title");
 		Player.Wait(3);
 		Assert.Null(Show("Popups/" + terms));
-		Assert.NotNull(Show("Popups/PopupCloseGame"));
+		Assert.NotNull(Show("PanelTitle/btnStart"));
 	}
 
 	[Fact]
 	public void StartButtonPlaysTheOpeningOnceThenGoesToTheGarrison()
 	{
+		PlayerPrefs.SetInt("ACCESS_TERMS_GLOBAL", 1);
 		Player.Load("Title");
+		Player.Wait(2);
 		Player.Click("PanelTitle/btnStart");
 		Assert.StartsWith("== Opening ==", Player.Screen());
 		Assert.Equal(0, PlayerPrefs.GetInt("SHOW_OPENNING", 1));
 		Player.Load("Title");
+		Player.Wait(2);
 		Player.Click("PanelTitle/btnStart");
 		Assert.StartsWith("== Garrison ==", Player.Screen());
 		Assert.NotNull(Show("PanelMain/txtLevel"));
@@ -306,13 +309,15 @@ public class GameTests
 	}
 
 	[Fact]
-	public void OpenedNotificationBecomesGiftsUpToTheVersionKey()
+	public void OpenedNotificationBecomesGiftsOnlyForThisVersion()
 	{
 		Garrison();
 		SDKManager.giftList.Clear();
-		OneSignal.OpenNotification(new Dictionary<string, object> { { "202", "5" }, { "203", "3" }, { "ver", BuildManager.instance.GAME_VERSION }, { "204", "9" } });
-		Assert.Equal(new int[] { 202, 203 }, SDKManager.giftList.Select((g) => g.index));
-		Assert.Equal(new int[] { 5, 3 }, SDKManager.giftList.Select((g) => g.count));
+		OneSignal.OpenNotification(new Dictionary<string, object> { { "202", "5" }, { "ver", "0.0.0" } });
+		Assert.Empty(SDKManager.giftList);
+		OneSignal.OpenNotification(new Dictionary<string, object> { { "202", "5" }, { "ver", BuildManager.instance.GAME_VERSION }, { "204", "9" } });
+		Assert.Equal(new int[] { 202, 204 }, SDKManager.giftList.Select((g) => g.index));
+		Assert.Equal(new int[] { 5, 9 }, SDKManager.giftList.Select((g) => g.count));
 		Assert.NotEqual(SDKManager.giftList[0].unique, SDKManager.giftList[1].unique);
 	}
 

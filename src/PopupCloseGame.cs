@@ -1,6 +1,0 @@
-/// <summary>
-/// Close-game popup. Its screen is not in this code.
-/// </summary>
-public class PopupCloseGame : PopupBase
-{
-}
