@@ -135,8 +135,8 @@ public class PanelMain : PanelBase
 
 		NGUIExtensions.SetEventOnClick(btnEnergy, (go) =>
 			{
-				// No charge popup opens when energy is 8, which is treated as full here.
-				if (GameManager.GetEnergy() != 8)
+				// No charge popup opens when energy is full.
+				if (GameManager.GetEnergy() != GameManager.MAX_ENERGY)
 				{
 					PopupManager.ActivePopup<PopupADEnergyCharge>();
 				}
@@ -316,9 +316,9 @@ public class PanelMain : PanelBase
 	{
 		for (int i = 0; i < txtMaterial.Length; ++i)
 		{
-			// Material labels map by position to item indices starting at 202, so label 0 shows
-			// MAT 202. The order of the labels in txtMaterial must match.
-			txtMaterial[i].text = GameManager.GetMaterial((eITEM_INDEX)(202 + i)).ToString();
+			// Material labels map by position to item indices starting at MAT_202, so label 0 shows
+			// MAT_202. The order of the labels in txtMaterial must match.
+			txtMaterial[i].text = GameManager.GetMaterial(eITEM_INDEX.MAT_202 + i).ToString();
 		}
 	}
 
@@ -340,7 +340,7 @@ public class PanelMain : PanelBase
 		{
 			// Energy refills 900 s (15 min) after energyTime. For example, 3 min 5 s left shows
 			// "03:05". Only minutes and seconds are shown.
-			var time = GameManager.energyTime.AddSeconds(900);
+			var time = GameManager.energyTime.AddSeconds(GameManager.ENERGY_CHARGE_SECONDS);
 			var diff = time - System.DateTime.Now;
 			txtEnergyEmtpy.text = diff.Minutes.ToString("d2") + ":" + diff.Seconds.ToString("d2");
 		}
