@@ -40,7 +40,7 @@ public class PopupAccessTerms : PopupBase
 			});
 
 		InitPrivacyPolicy();
-		InitTermsOfServeice();
+		InitTermsOfService();
 	}
 
 	void Update()
@@ -86,7 +86,7 @@ public class PopupAccessTerms : PopupBase
 		viewPrivacyPolicy.ResetPosition();
 	}
 
-	void InitTermsOfServeice()
+	void InitTermsOfService()
 	{
 		var lines = LoadText("Text/TERMS_OF_SERVICE").Split(new char[]{'\n'});
 		var pos = new Vector3(-190, 0, 0);
