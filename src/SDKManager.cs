@@ -29,24 +29,24 @@ public class SDKManager : MonoBehaviour
 
 		public static void Init()
 		{
-			if (!global::Facebook.Unity.FB.IsInitialized)
+			if (!FB.IsInitialized)
 			{
-				global::Facebook.Unity.FB.Init(InitCallback, delegate(bool isGameShown)
+				FB.Init(InitCallback, delegate(bool isGameShown)
 				{
 				});
 			}
 			else
 			{
-				global::Facebook.Unity.FB.ActivateApp();
+				FB.ActivateApp();
 			}
 		}
 
 		private static void InitCallback()
 		{
-			if (global::Facebook.Unity.FB.IsInitialized)
+			if (FB.IsInitialized)
 			{
-				global::Facebook.Unity.FB.ActivateApp();
-				global::Facebook.Unity.FB.LogAppEvent("initialize", null, null);
+				FB.ActivateApp();
+				FB.LogAppEvent("initialize", null, null);
 			}
 			else
 			{
@@ -56,7 +56,7 @@ public class SDKManager : MonoBehaviour
 
 		public static void LogPurchase(float logPurchase, string currency = null)
 		{
-			global::Facebook.Unity.FB.LogPurchase(logPurchase, currency, null);
+			FB.LogPurchase(logPurchase, currency, null);
 		}
 	}
 
@@ -80,9 +80,7 @@ public class SDKManager : MonoBehaviour
 			}
 			set
 			{
-				PlayerPrefs.SetInt("NEW_LOGIN", (!value) ? 
-					0 : 
-					1);
+				PlayerPrefs.SetInt("NEW_LOGIN", value ? 1 : 0);
 			}
 		}
 
@@ -94,9 +92,7 @@ public class SDKManager : MonoBehaviour
 			}
 			set
 			{
-				PlayerPrefs.SetInt("AUTO_LOGIN", (!value) ? 
-					0 : 
-					1);
+				PlayerPrefs.SetInt("AUTO_LOGIN", value ? 1 : 0);
 			}
 		}
 
@@ -123,7 +119,7 @@ public class SDKManager : MonoBehaviour
 
 		public static void Login()
 		{
-			UnityEngine.Social.localUser.Authenticate(new System.Action<bool>(delegate(bool success)
+			UnityEngine.Social.localUser.Authenticate(delegate(bool success)
 			{
 				if (success)
 				{
@@ -135,7 +131,7 @@ public class SDKManager : MonoBehaviour
 					AUTO_LOGIN = false;
 					PopupMessageBox.Show(STR.POPUP_LOGIN_FAIL_GPGS);
 				}
-			}));
+			});
 		}
 
 		public static void LogOut()
@@ -205,13 +201,13 @@ public class SDKManager : MonoBehaviour
 		{
 			if (isLogin)
 			{
-				PlayGamesPlatform.Instance.LoadScores(LEADERBOARD_SCORE, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, new System.Action<LeaderboardScoreData>(delegate(LeaderboardScoreData data)
+				PlayGamesPlatform.Instance.LoadScores(LEADERBOARD_SCORE, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, delegate(LeaderboardScoreData data)
 				{
 					if (data.Valid && data.Scores.Length > 0 && eve != null)
 					{
-						eve.Invoke(data.Scores[0]);
+						eve(data.Scores[0]);
 					}
-				}));
+				});
 			}
 		}
 	}
@@ -332,15 +328,15 @@ public class SDKManager : MonoBehaviour
 
 	private void Awake()
 	{
-		if ((UnityEngine.Object)s_this != (UnityEngine.Object)null)
+		if (s_this != null)
 		{
-			UnityEngine.Object.Destroy(this);
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(this);
+			Destroy(gameObject);
 		}
 		else
 		{
 			s_this = this;
-			UnityEngine.Object.DontDestroyOnLoad(this);
+			DontDestroyOnLoad(this);
 		}
 	}
 
