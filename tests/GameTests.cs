@@ -12,8 +12,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of the game, driven as a player drives it (Player: load, click, back, wait), each from
-/// an empty save file, then the rules they rest on.
+/// What the game does, driven as a player drives it (Player: load, click, back, wait), each from
+/// an empty save file, then the rules it rests on.
 /// </summary>
 public class GameTests
 {
